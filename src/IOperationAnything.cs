@@ -1,0 +1,10 @@
+namespace MigemizeWindows {
+    
+    
+    internal interface IOperationAnything {
+        
+        bool Prepare();
+        
+        void SetForm(ListForm form);
+    }
+}

@@ -1,0 +1,16 @@
+namespace MigemizeWindows {
+    
+    
+    public enum ItemCategory {
+        
+        MenuItemWin32,
+        
+        MenuItemUIAutomation,
+        
+        ToolbarItem,
+        
+        RibbonUIItem,
+        
+        TextItem,
+    }
+}
