@@ -1,6 +1,7 @@
 /*
  * Hosts the hidden, borderless, always-on-top window that owns the tray icon, receives global
- * hotkey messages and shows the input label. Captured keys reach a hidden TextBox as posted
+ * hotkey messages and shows the input label. A change of the input language registers the hotkeys
+ * again. Captured keys reach a hidden TextBox as posted
  * WM_KEYDOWN messages. Each text change hands control to ProcessingFlow.Execute, and GetText
  * exposes the current text. The label update and hide methods switch to the UI thread themselves.
  * The tray menu toggles a startup task, opens the settings and about dialogs, and removes the hook
@@ -10,11 +11,13 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 
-using GlobalKeyboardCapture;
 using KaoriYa.Migemo;
 
 namespace MigemizeWindows
 {
+    /// <summary>
+    /// メインウィンドウ.
+    /// </summary>
     public partial class MainForm : Form
     {
         const string INPUT_LABEL_PRE = "input: ";
@@ -28,6 +31,9 @@ namespace MigemizeWindows
         TextBox checkInput = new TextBox();
 
         // public
+        /// <summary>
+        /// コンストラクタ.
+        /// </summary>
         public MainForm()
         {
             // The designer sets BackColor to RGB 254,254,254, and the TransparencyKey set below
@@ -58,6 +64,25 @@ namespace MigemizeWindows
             ProcessingFlow.AlwaysKeyHook();
 
             checkInput.TextChanged += new EventHandler(checkInput_TextChanged);
+        }
+
+        /// <summary>
+        /// 終了時に.
+        /// </summary>
+        /// <param name="e">イベント情報.</param>
+        protected override void OnClosing(System.ComponentModel.CancelEventArgs e)
+        {
+            base.OnClosing(e);
+        }
+
+        /// <summary>
+        /// 起動時に.
+        /// </summary>
+        /// <param name="e">イベント情報.</param>
+        protected override void OnLoad(EventArgs e)
+        {
+            base.OnLoad(e);
+            Recalculation();
         }
 
         void checkInput_TextChanged(object sender, EventArgs e)
@@ -106,18 +131,48 @@ namespace MigemizeWindows
             _input.Text = INPUT_LABEL_PRE;
         }
 
+        /// <summary>
+        /// WndProc.
+        /// </summary>
+        /// <param name="m">メッセージ.</param>
         protected override void WndProc(ref Message m)
         {
-            const int WM_HOTKEY = 786;
+            base.WndProc(ref m);
+
             switch (m.Msg)
             {
-                case WM_HOTKEY:
-                    // The lParam holds the modifiers in its low word and the virtual key in its
-                    // high word, the same layout HotKey.Register computes for its lParam property.
-                    HotKeyCollection.Invoke(m.LParam);
-                    break;
+                case Win32.WM_HOTKEY:
+                    {
+                        // The lParam holds the modifiers in its low word and the virtual key in its
+                        // high word, the same layout HotKey.Register computes for its lParam property.
+                        var lParam = m.LParam;
+                        HotKeyCollection.Invoke(lParam);
+                        break;
+                    }
+                case Win32.WM_INPUTLANGCHANGEREQUEST:
+                    {
+                        Recalculation(true);
+                        break;
+                    }
             }
-            base.WndProc(ref m);
+        }
+
+        /// <summary>
+        /// 計算.
+        /// </summary>
+        /// <param name="isInitializeHotkeyCollection">ホットキーコレクションを初期化するかどうか.</param>
+        private void Recalculation(bool isInitializeHotkeyCollection = false)
+        {
+            if (isInitializeHotkeyCollection)
+            {
+                HotKeyCollection.Reset();
+            }
+            else
+            {
+                HotKeyCollection.Initialize(this.Handle);
+            }
+            ViewController.ApplyAppearanceSetting();
+            ViewController.SetLocations();
         }
 
         protected override CreateParams CreateParams
@@ -168,22 +223,20 @@ namespace MigemizeWindows
         {
             this.Activate();
 
-            // Hotkeys are initialized with this form's handle only after the tray is set up, so
-            // their WM_HOTKEY messages arrive in WndProc.
+            // Hotkeys are initialized with this form's handle by OnLoad's Recalculation, which runs
+            // after this handler has set up the tray, so their WM_HOTKEY messages arrive in WndProc.
             InitTray();
-
-            // ショートカットキーの設定
-            HotKeyCollection.Initialize(this.Handle);
         }
 
         delegate void SetTextCallback(string text);
         delegate void HideCallback();
+        delegate void SetLocationCallback(Point location);
 
-        public void UpdateCheckText(KeyboardCaptureEventArgs e)
+        public void UpdateCheckText(GlobalKeyboardCapture.KeyboardCaptureEventArgs e)
         {
             // Posting rather than sending queues the key for the TextBox and returns at once, even
             // when this is called from a keyboard capture callback.
-            Win32.PostMessage(checkInput.Handle, (int)Win32.WindowMessage.WM_KEYDOWN, (IntPtr)e.KeyCode, IntPtr.Zero);
+            Win32.PostMessage(checkInput.Handle, Win32.WM_KEYDOWN, (IntPtr)e.KeyCode, IntPtr.Zero);
         }
 
         public void ShowInputLabel()
@@ -211,6 +264,23 @@ namespace MigemizeWindows
             {
                 _input.Text = INPUT_LABEL_PRE + input;
                 _input.Refresh();
+            }
+        }
+
+        /// <summary>
+        /// フォームを指定の位置へ移動する
+        /// </summary>
+        /// <param name="location"></param>
+        public void SetFormLocation(Point location)
+        {
+            if (this.InvokeRequired)
+            {
+                SetLocationCallback d = new SetLocationCallback(SetFormLocation);
+                this.Invoke(d, new object[] { location });
+            }
+            else
+            {
+                this.Location = location;
             }
         }
 

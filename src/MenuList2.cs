@@ -149,7 +149,7 @@ namespace MigemizeWindows
                         {
                             ct.ThrowIfCancellationRequested();
                         }
-                        _form.AddList(ItemCategory.Menu, category, category, disp, groups, originalName, item, item.Current.IsEnabled, System.Drawing.Rectangle.Empty, exReplace, expadGroup);
+                        _form.AddList(ItemCategory.MenuItemUIAutomation, category, category, disp, groups, originalName, item, item.Current.IsEnabled, System.Drawing.Rectangle.Empty, exReplace, expadGroup);
                     }
 
                     ret = true;

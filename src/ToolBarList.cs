@@ -89,7 +89,7 @@ namespace MigemizeWindows
                     bool exReplace;
                     if (RibbonUIList.FormatName("Toolbar", type, item, ref name, out category, out disp, out exReplace))
                     {
-                        _form.AddList(ItemCategory.ToolBar, category, category, disp, el, originalName, item, item.Current.IsEnabled, System.Drawing.Rectangle.Empty, exReplace, false);
+                        _form.AddList(ItemCategory.ToolbarItem, category, category, disp, el, originalName, item, item.Current.IsEnabled, System.Drawing.Rectangle.Empty, exReplace, false);
                     }
 
                     ret = true;
