@@ -25,7 +25,7 @@ namespace MigemizeWindows.Properties {
             [global::MigemizeWindows.Properties.Extensions.LocalizedCategory("View")]
             public object InputColor { get; set; }
             [global::MigemizeWindows.Properties.Extensions.LocalizedDisplayName("InputBackground")]
-            [global::MigemizeWindows.Properties.Extensions.LocalizedDescription("inputBackgroundDescription")]
+            [global::MigemizeWindows.Properties.Extensions.LocalizedDescription("InputBackgroundDescription")]
             [global::MigemizeWindows.Properties.Extensions.LocalizedCategory("View")]
             public object InputBackground { get; set; }
             [global::MigemizeWindows.Properties.Extensions.LocalizedDisplayName("MigemoPath")]
