@@ -57,13 +57,14 @@ namespace MigemizeWindows
         }
 
         /// <summary>
-        /// デフォルトの値に戻す.
+        /// デフォルトの値に戻す (Reset はそのまま保存されるので、すぐに反映する).
         /// </summary>
         /// <param name="sender">イベントの送信者.</param>
         /// <param name="e">イベント情報.</param>
         private void resetButton_Click(object sender, EventArgs e)
         {
             Settings.RunPropertyAction(Settings.PropertyAction.Reset);
+            ProcessingFlow.Reset();
             this.propertyGrid.Refresh();
         }
 

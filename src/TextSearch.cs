@@ -236,6 +236,7 @@ namespace MigemizeWindows
 
                 // Without tabs, the form is shown only if the root's direct children yield a text
                 // entry or a group; otherwise it is disposed unseen.
+                GetGroup(root);
                 if (PrepareElements(root, null, root, 0, ct))
                 {
                     _form.Init();

@@ -61,7 +61,7 @@ namespace System.Windows.Automation
             }
         }
 
-        private static Control FindFocused(Control control)
+        internal static Control FindFocused(Control control)
         {
             if (control.Focused)
             {

@@ -958,7 +958,13 @@ namespace System.Windows.Automation
 
         internal override void SelectItem()
         {
+            // Windows' UI Automation switches the tab without moving the focus; Mono's TabControl takes it.
+            var focused = Application.OpenForms.Cast<Form>().Select(AutomationElement.FindFocused).FirstOrDefault(c => c != null);
             this.TabControl.SelectedTab = this.page;
+            if (focused != null && !focused.Focused)
+            {
+                focused.Focus();
+            }
         }
 
         internal override bool IsItemSelected
