@@ -58,7 +58,7 @@ namespace MigemizeWindows.Tests
             {
                 return Main;
             }
-            Environment.SetEnvironmentVariable("SCHTASKS_DIR", Path.Combine(Path.GetTempPath(), "schtasks-" + Guid.NewGuid()));
+            Environment.SetEnvironmentVariable("SCHTASKS_DIR", Path.Combine(Environment.GetEnvironmentVariable("HOME"), "schtasks"));
             var main = typeof(MainForm).Assembly.GetType("MigemizeWindows.Program").GetMethod("Main", BindingFlags.NonPublic | BindingFlags.Static);
             _ui = new Thread(() => main.Invoke(null, null)) { IsBackground = true };
             _ui.SetApartmentState(ApartmentState.STA);
