@@ -21,9 +21,6 @@ namespace MigemizeWindows.Tests
             var list = Host.Open<ListForm>();
             Assert.NotNull(list);
             Host.WaitUntil(() => Host.GetField<object>(list, "_tokenSource") == null);
-            // Mono's TabControl takes the keyboard focus when its tab is switched (TextSearch visits every
-            // tab); on Windows the focus stays in the filter box of the foreground list, so give it back.
-            Host.Ui(() => Host.GetField<TextBox>(list, "filterTextBox").Focus());
             return list;
         }
 
