@@ -139,6 +139,17 @@ namespace MigemizeWindows
             }
 
             Settings.RunPropertyAction(Settings.PropertyAction.Upgrade);
+
+            // Mono では既定値のままのプロパティが空の値で保存されるため、各値を自身に代入してから保存する.
+            foreach (var item in Settings.PropertiesDisplayName)
+            {
+                var setting = Settings.GetSetting(item);
+                foreach (SettingsProperty property in setting.Properties)
+                {
+                    setting[property.Name] = setting[property.Name];
+                }
+            }
+
             Settings.RunPropertyAction(Settings.PropertyAction.Save);
 
             InternalSettings.Default.IsUpgrade = true;

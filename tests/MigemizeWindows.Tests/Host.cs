@@ -291,12 +291,13 @@ namespace MigemizeWindows.Tests
         }
     }
 
-    /// <summary>Runs the test classes by name, but ExitTests (which ends the program) last.</summary>
+    /// <summary>Runs the test classes by name, but StartTests (the first start, before any test saves settings)
+    /// first and ExitTests (which ends the program) last.</summary>
     public class ExitLast : ITestCollectionOrderer
     {
         public IEnumerable<ITestCollection> OrderTestCollections(IEnumerable<ITestCollection> testCollections)
         {
-            return testCollections.OrderBy(c => c.DisplayName.EndsWith(".ExitTests")).ThenBy(c => c.DisplayName);
+            return testCollections.OrderBy(c => c.DisplayName.EndsWith(".ExitTests")).ThenBy(c => !c.DisplayName.EndsWith(".StartTests")).ThenBy(c => c.DisplayName);
         }
     }
 }

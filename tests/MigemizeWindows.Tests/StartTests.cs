@@ -1,3 +1,4 @@
+using System.Drawing;
 using System.Windows.Forms;
 using KaoriYa.Migemo;
 using Xunit;
@@ -18,6 +19,16 @@ namespace MigemizeWindows.Tests
             Assert.Equal(handle, Host.HotKeyWindow(Keys.Alt | Keys.L));
             Assert.Equal(handle, Host.HotKeyWindow(Keys.Alt | Keys.K));
             Assert.Equal(handle, Host.HotKeyWindow(Keys.Alt | Keys.T));
+        }
+
+        [Fact]
+        public void FirstStartSavesTheDefaultColours()
+        {
+            Host.Start();
+
+            Assert.True(Host.AskedForMigemoFolder);
+            Properties.Settings.Default.Reload();
+            Assert.Equal(Color.FromArgb(220, 50, 47).ToArgb(), Properties.Settings.Default.FormStrongFontColor.ToArgb());
         }
     }
 
