@@ -127,6 +127,8 @@ namespace MigemizeWindows
             _input.BackColor = Properties.Settings.Default.InputBackground;
             _input.ForeColor = Properties.Settings.Default.InputColor;
             _input.BorderStyle = BorderStyle.FixedSingle;
+            // Mono では AutoSize と枠線を併せ持つラベルが文字を描かないため、互換描画にする.
+            _input.UseCompatibleTextRendering = true;
             _input.Font = Properties.Settings.Default.InputFont;
             _input.Text = INPUT_LABEL_PRE;
         }
