@@ -161,6 +161,7 @@ namespace MigemizeWindows
         {
             input = "";
 			ViewController.UpdateInputLabel(input);
+			operation.Clear();
         }
     }
 }

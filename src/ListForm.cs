@@ -440,10 +440,10 @@ namespace MigemizeWindows
             
             AutomationElement childAe = ae.FindFirst(TreeScope.Descendants, orderCondition);
             
-            AutomationElement lastChild = childAe.FindFirst(TreeScope.Descendants, Condition.TrueCondition);
+            AutomationElement lastChild = childAe == null ? null : childAe.FindFirst(TreeScope.Descendants, Condition.TrueCondition);
             
             
-            if (lastChild.Current.ClassName == "Net UI Tool Window")
+            if (lastChild != null && lastChild.Current.ClassName == "Net UI Tool Window")
             {
                 return lastChild;
             }
@@ -510,7 +510,7 @@ namespace MigemizeWindows
                     var name = element.Current.Name;
                     var rect = element.Current.BoundingRectangle;
 
-                    var newGroup = item.Group as List<AutomationElement>;
+                    var newGroup = item.Group == null ? new List<AutomationElement>() : item.Group.ToList();
                     newGroup.Add(combobox);
 
                     AddList(name,
@@ -568,10 +568,10 @@ namespace MigemizeWindows
                 }
                 var shortDisplayName = elementName;
                 string shortName, fullName;
-                bool isOffscreen;
+                bool canExpand;
                 var type = element.Current.ControlType;
 
-                if (!RibbonUIList.FormatName(null, type, element, ref shortDisplayName, out shortName, out fullName, out isOffscreen))
+                if (!RibbonUIList.FormatName(null, type, element, ref shortDisplayName, out shortName, out fullName, out canExpand))
                 {
                     continue;
                 }
@@ -594,7 +594,7 @@ namespace MigemizeWindows
                     fullDisplayName = element.GetAncestors(2).Replace("\r", "").Replace("\n", "");
                 }
 
-                this.AddList(ItemCategory.RibbonUIItem, shortName, fullDisplayName, shortcutKey, AutomationElement.RootElement, elementName, ae, element.Current.IsEnabled, System.Drawing.Rectangle.Empty, isOffscreen, false);
+                this.AddList(ItemCategory.RibbonUIItem, shortName, fullDisplayName, shortcutKey, AutomationElement.RootElement, elementName, ae, element.Current.IsEnabled, System.Drawing.Rectangle.Empty, canExpand, false);
             }
 
             
@@ -1017,7 +1017,10 @@ namespace MigemizeWindows
             {
                 foreColor = _highlightForeColor;
                 backColor = _highlightBackColor;
-                graph.FillRectangle(new SolidBrush(backColor), rect);
+                using (var brush = new SolidBrush(backColor))
+                {
+                    graph.FillRectangle(brush, rect);
+                }
             }
 
             if (!item.IsEnabled)

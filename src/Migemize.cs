@@ -43,6 +43,11 @@ namespace MigemizeWindows
         private int _currentIndex;
 
         /// <summary>
+        /// 最後に始めた選択. 次の選択はこの後に続けて行う.
+        /// </summary>
+        private Task _selecting = Task.FromResult(true);
+
+        /// <summary>
         /// 準備.
         /// </summary>
         /// <returns>準備できたか.</returns>
@@ -160,7 +165,7 @@ namespace MigemizeWindows
         /// <param name="index">選択するAutomationElementのindex.</param>
         private void Select(int index)
         {
-			Task.Factory.StartNew(() =>
+			_selecting = _selecting.ContinueWith(t =>
 				{
 					_elementCollection[index].ScrollIntoView();
 					_command.Select(_elementCollection[index]);

@@ -123,6 +123,7 @@ namespace MigemizeWindows
 			if (fbd.ShowDialog(this) == DialogResult.OK) {
 				MigemoPathTextBox.Text = fbd.SelectedPath;
 			}
+			fbd.Dispose();
         }
 
         private void OKButton_Click(object sender, EventArgs e)

@@ -2,7 +2,7 @@
  * Remembers one size per target application and function name. The key is the executable path of
  * the process that owns Target.MainWindowHandle, joined with the function name. AddCurrentProcess
  * overwrites the size stored under an existing key or adds a new entry. GetCurrentProcessSize
- * reads the size back and returns an empty Size when nothing is stored.
+ * reads the size back and returns an empty Size when nothing is stored or the process cannot be read.
  */
 using System.Collections.Generic;
 using System.Diagnostics;
@@ -34,13 +34,21 @@ namespace MigemizeWindows
 
         public static Size GetCurrentProcessSize(string funcName)
         {
-            string processName = GetProcessPath();
-            if (processName == "") return new Size();
+            // As in AddCurrentProcess, a process this program cannot read gives an empty Size.
+            try
+            {
+                string processName = GetProcessPath();
+                if (processName == "") return new Size();
 
-            if (_processCol.ContainsKey(processName + funcName))
-                return _processCol[processName + funcName].Size;
-            else
+                if (_processCol.ContainsKey(processName + funcName))
+                    return _processCol[processName + funcName].Size;
+                else
+                    return new Size();
+            }
+            catch
+            {
                 return new Size();
+            }
         }
 
         private static string GetProcessPath()
@@ -48,16 +56,18 @@ namespace MigemizeWindows
             Process proc = null;
             int pid;
             Win32.GetWindowThreadProcessId(Target.MainWindowHandle, out pid);
-            proc = Process.GetProcessById(pid);
-            // A pid of 0 is reported as an empty path, so callers skip storing and return an empty
-            // Size.
-            if (pid == 0)
+            using (proc = Process.GetProcessById(pid))
             {
-                return "";
-            }
-            else
-            {
-                return proc.MainModule.FileName;
+                // A pid of 0 is reported as an empty path, so callers skip storing and return an
+                // empty Size.
+                if (pid == 0)
+                {
+                    return "";
+                }
+                else
+                {
+                    return proc.MainModule.FileName;
+                }
             }
         }
     }

@@ -21,6 +21,16 @@ namespace MigemizeWindows
         private static string _input;
 
         /// <summary>
+        /// _inputを書き換える時のロック.
+        /// </summary>
+        private static readonly object _inputLock = new object();
+
+        /// <summary>
+        /// 最後に始めた描画. 次の描画はこの後に続けて行う.
+        /// </summary>
+        private static Task _executing = Task.FromResult(true);
+
+        /// <summary>
         /// 処理が開始しているかどうか.
         /// </summary>
         private static bool _alreadyStart;
@@ -174,7 +184,10 @@ namespace MigemizeWindows
             if (KeyCommands.Contains(key))
             {
                 // コマンド実行
-                KeyCommands.Execute(key, _operation, ref _input);
+                lock (_inputLock)
+                {
+                    KeyCommands.Execute(key, _operation, ref _input);
+                }
             }
             else
             {
@@ -209,13 +222,19 @@ namespace MigemizeWindows
         public static void Execute()
         {
             var ret = false;
-            _input += ViewController.GetText();
-			Task.Factory.StartNew(() =>
+            lock (_inputLock)
+            {
+                _input += ViewController.GetText();
+            }
+			_executing = _executing.ContinueWith(t =>
 				{
 					ret = _operation.Execute(_input);
-					if (!ret && _input.Length > 0)
+					lock (_inputLock)
 					{
-						_input = _input.Substring(0, _input.Length - 1);
+						if (!ret && _input.Length > 0)
+						{
+							_input = _input.Substring(0, _input.Length - 1);
+						}
 					}
 
 					if ((_input.Length > 1) | ret)

@@ -52,7 +52,7 @@ namespace MigemizeWindows
         private const string _funcName = "TextSearch";
         /// <summary>
         /// Position of the selected tab item among the tab bar's TabItem children; stays 0 if no
-        /// item reports being selected.
+        /// item reports being selected, and GetTab then takes the first item as _currentTab.
         /// </summary>
         private int _currentTabIndex = 0;
         private AutomationElement _currentTab;
@@ -342,6 +342,8 @@ namespace MigemizeWindows
                 }
                 index++;
             });
+            if (_currentTab == null)
+                _currentTab = list.FirstOrDefault();
         }
 
         /// <summary>

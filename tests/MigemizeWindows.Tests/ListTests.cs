@@ -108,6 +108,18 @@ namespace MigemizeWindows.Tests
             Assert.Null(Host.Open<ListForm>());
         }
 
+        /// <summary>When no tab item reports being selected, the first tab is taken as the current one.</summary>
+        [Fact]
+        public void TabsThatReportNoSelectionAreListedFromTheFirstTab()
+        {
+            this.ShowTabbedWindow();
+            Host.Ui(() => this._tabs.SelectedIndex = -1);
+
+            var list = OpenList(Keys.Alt | Keys.T);
+
+            Assert.Contains("Tab2 | Extras | 保存先", Shown(list));
+        }
+
         [Fact]
         public void EveryWordMustMatchTheMatchOfTheLastIsMarkedAndCtrlHDeletesACharacter()
         {
