@@ -329,7 +329,7 @@ namespace MigemizeWindows
         /// </summary>
         /// <param name="element">要素.</param>
         /// <returns>アクセスキー. なければ空文字.</returns>
-        public static string GetAceessKeys(this AutomationElement element)
+        public static string GetAccessKeys(this AutomationElement element)
         {
             try
             {

@@ -37,7 +37,7 @@ namespace MigemizeWindows
         /// </summary>
         /// <param name="type">要素の種類.</param>
         /// <returns>文字を持つならtrue.</returns>
-        public static bool hasText(this ControlType type)
+        public static bool HasText(this ControlType type)
         {
             return type == ControlType.Text
                 || type == ControlType.Button

@@ -18,16 +18,16 @@ namespace MigemizeWindows {
 
         #region Enumerator
         public IEnumerator<string> GetEnumerator(){
-            return new MyEnumrator(this._list);
+            return new MyEnumerator(this._list);
         }
         IEnumerator IEnumerable.GetEnumerator(){
             return this.GetEnumerator();
         }
 
-        class MyEnumrator: IEnumerator<string>{
+        class MyEnumerator: IEnumerator<string>{
             List<string> _list;
             int _position = -1;
-            public MyEnumrator(List<string> list) {
+            public MyEnumerator(List<string> list) {
                 this._list = list;
             }
 
@@ -89,7 +89,7 @@ namespace MigemizeWindows {
                         pfc.Items(SVGIO.SVGIO_ALLVIEW, ref IID_IShellItemArray, out items);
                     }
                     catch (System.Exception) {
-                        // Cannot get IFolnder2, Maybe 'Favorites'
+                        // Cannot get the items from IFolderView, maybe 'Favorites'
                         return;
                     }
                     var selected = items as IShellItemArray;

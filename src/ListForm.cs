@@ -581,7 +581,7 @@ namespace MigemizeWindows
 
                 if (shortcutKey == null || shortcutKey == "")
                 {
-                    shortcutKey = element.GetAceessKeys();
+                    shortcutKey = element.GetAccessKeys();
                 }
 
                 if (element.CanExpandElement(type))

@@ -373,7 +373,7 @@ namespace MigemizeWindows
                 {
                     _groups.Enqueue(child);
                 }
-                else if (ct2.hasText())
+                else if (ct2.HasText())
                 {
                     var name = child.Current.Name;
 
