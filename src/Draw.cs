@@ -35,12 +35,12 @@ namespace MigemizeWindows
 
             int count = Math.Min(Math.Max(Convert.ToInt32(Properties.Settings.Default.BlinkCount), 1), 16);
             int interval = Math.Min(Math.Max(Convert.ToInt32(Properties.Settings.Default.BlinkInterval), 100), 1000);
-            Pen geek = new Pen(Properties.Settings.Default.FrameColor, offset);
-            destGraph.DrawRectangle(geek, destRect);
+            Pen pen = new Pen(Properties.Settings.Default.FrameColor, offset);
+            destGraph.DrawRectangle(pen, destRect);
             //点滅描画
             for (int i = 0; i < count; i++)
             {
-                destGraph.DrawRectangle(geek, destRect);
+                destGraph.DrawRectangle(pen, destRect);
                 Thread.Sleep(interval / 2);
                 Win32.RedrawWindow(IntPtr.Zero, ref rct, IntPtr.Zero, RedrawFlags);
                 Win32.UpdateWindow(IntPtr.Zero);

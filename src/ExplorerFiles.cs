@@ -81,30 +81,30 @@ namespace MigemizeWindows {
                         continue;
                     }
 
-                    IFolderView pfc;
-                    (sw as IServiceProvider).QueryService(ref IID_IFolderView, ref IID_IFolderView, out pfc);
+                    IFolderView folderView;
+                    (sw as IServiceProvider).QueryService(ref IID_IFolderView, ref IID_IFolderView, out folderView);
 
                     object items;
                     try {
-                        pfc.Items(SVGIO.SVGIO_ALLVIEW, ref IID_IShellItemArray, out items);
+                        folderView.Items(SVGIO.SVGIO_ALLVIEW, ref IID_IShellItemArray, out items);
                     }
                     catch (System.Exception) {
                         // Cannot get the items from IFolderView, maybe 'Favorites'
                         return;
                     }
-                    var selected = items as IShellItemArray;
+                    var shellItems = items as IShellItemArray;
                     uint count;
-                    selected.GetCount(out count);
-                    int selectedItem = 0;
-                    pfc.GetFocusedItem(out selectedItem);
+                    shellItems.GetCount(out count);
+                    int focusedIndex = 0;
+                    folderView.GetFocusedItem(out focusedIndex);
                     var backUpList = new List<string>();
                     for (uint j = 0; j < count; j++) {
                         IShellItem item;
-                        selected.GetItemAt(j, out item);
+                        shellItems.GetItemAt(j, out item);
                         var pDisplayName = item.GetDisplayName(SIGDN.NORMALDISPLAY);
                         var displayName = System.Runtime.InteropServices.Marshal.PtrToStringUni(pDisplayName);
 
-                        if (j < count - selectedItem) {
+                        if (j < count - focusedIndex) {
                             backUpList.Add(displayName);
                         }
                         else {
@@ -116,8 +116,8 @@ namespace MigemizeWindows {
                     }
 
                     this._list.AddRange(backUpList);
-                    this._folderView = pfc;
-                    Marshal.ReleaseComObject(selected);
+                    this._folderView = folderView;
+                    Marshal.ReleaseComObject(shellItems);
                     break;
                 }
             }).Wait();

@@ -20,7 +20,7 @@ namespace MigemizeWindows
         /// This flag is set only after RegisterHotKey succeeds and cleared only after
         /// UnregisterHotKey succeeds, so a failed call leaves the previous state.
         /// </summary>
-        private bool _IsRegister;
+        private bool _isRegister;
         private IntPtr _lParam;
         private InvokeParameter _invokeParameter;
         private int _hotKeyId;
@@ -62,7 +62,7 @@ namespace MigemizeWindows
         public IntPtr Handle { get; set; }
         public MOD Modifiers { get; set; }
         public Keys Key { get; set; }
-        public bool IsRegister { get { return _IsRegister; } }
+        public bool IsRegister { get { return _isRegister; } }
         public IntPtr lParam { get { return _lParam; } }
 
         public void SetInvokeParameter(InvokeParameter invokeParameter)
@@ -101,7 +101,7 @@ namespace MigemizeWindows
             // caller.
             if (result == 0) return result;
 
-            _IsRegister = true;
+            _isRegister = true;
 
             return result;
         }
@@ -113,7 +113,7 @@ namespace MigemizeWindows
             int result = UnregisterHotKey(this.Handle, _hotKeyId);
             if (result == 0) return result;
 
-            _IsRegister = false;
+            _isRegister = false;
 
             return result;
         }

@@ -12,7 +12,7 @@ namespace MigemizeWindows
         /// <summary>
         /// 各ホットキー.
         /// </summary>
-        private static Dictionary<IntPtr, HotKey> _obj;
+        private static Dictionary<IntPtr, HotKey> _hotKeys;
 
         /// <summary>
         /// ウィンドウハンドル（初期化用）.
@@ -29,8 +29,8 @@ namespace MigemizeWindows
         /// </summary>
         static HotKeyCollection()
         {
-            _obj = new Dictionary<IntPtr, HotKey>();
-            AppDomain.CurrentDomain.ProcessExit += (e, i) => { Dispose(); };
+            _hotKeys = new Dictionary<IntPtr, HotKey>();
+            AppDomain.CurrentDomain.ProcessExit += (sender, e) => { Dispose(); };
         }
 
         /// <summary>
@@ -48,7 +48,7 @@ namespace MigemizeWindows
                 hotkey.SetInvokeParameter(invokeParameter);
                 try
                 {
-                    _obj.Add(hotkey.lParam, hotkey);
+                    _hotKeys.Add(hotkey.lParam, hotkey);
                 }
                 catch
                 {
@@ -62,20 +62,20 @@ namespace MigemizeWindows
         public static void Reset()
         {
             Dispose();
-            _obj = new Dictionary<IntPtr, HotKey>();
+            _hotKeys = new Dictionary<IntPtr, HotKey>();
             Initialize(_handle);
         }
 
         /// <summary>
-        /// 初期化.
+        /// lParamのホットキーを実行する.
         /// </summary>
-        /// <param name="LParam">LParam.</param>
-        public static void Invoke(IntPtr LParam)
+        /// <param name="lParam">LParam.</param>
+        public static void Invoke(IntPtr lParam)
         {
             try
             {
-                _obj[LParam].Invoke();
-                _lastInvoked = LParam;
+                _hotKeys[lParam].Invoke();
+                _lastInvoked = lParam;
             }
             catch
             {
@@ -89,7 +89,7 @@ namespace MigemizeWindows
         {
             get
             {
-                return _obj[_lastInvoked].Operation;
+                return _hotKeys[_lastInvoked].Operation;
             }
         }
 
@@ -98,7 +98,7 @@ namespace MigemizeWindows
         /// </summary>
         private static void Dispose()
         {
-            foreach (var item in _obj)
+            foreach (var item in _hotKeys)
             {
                 item.Value.Dispose();
             }

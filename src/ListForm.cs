@@ -58,7 +58,7 @@ namespace MigemizeWindows
         Color _markColor = Properties.Settings.Default.FormStrongFontColor;
         Color _disableColor = Properties.Settings.Default.FormDisableColor;
         List<Capture> _captures = new List<Capture>();
-        Dictionary<Keys, KeyCommandProc> _operation = new Dictionary<Keys, KeyCommandProc>();
+        Dictionary<Keys, KeyCommandProc> _keyCommands = new Dictionary<Keys, KeyCommandProc>();
         bool _deactiveCheck = true;
         const int DETECT_SENDKEYS = 0x10;
         List<int> _pressedKeys = new List<int>();
@@ -433,21 +433,21 @@ namespace MigemizeWindows
         
         AutomationElement GetContextMenu()
         {
-            AutomationElement ae = AutomationElement.FromHandle(Target.MainWindowHandle);
+            AutomationElement mainWindow = AutomationElement.FromHandle(Target.MainWindowHandle);
             
             
-            PropertyCondition orderCondition = new PropertyCondition(AutomationElement.ControlTypeProperty, ControlType.Pane);
+            PropertyCondition paneCondition = new PropertyCondition(AutomationElement.ControlTypeProperty, ControlType.Pane);
             
-            AutomationElement childAe = ae.FindFirst(TreeScope.Descendants, orderCondition);
+            AutomationElement pane = mainWindow.FindFirst(TreeScope.Descendants, paneCondition);
             
-            AutomationElement lastChild = childAe == null ? null : childAe.FindFirst(TreeScope.Descendants, Condition.TrueCondition);
+            AutomationElement lastChild = pane == null ? null : pane.FindFirst(TreeScope.Descendants, Condition.TrueCondition);
             
             
             if (lastChild != null && lastChild.Current.ClassName == "Net UI Tool Window")
             {
                 return lastChild;
             }
-            return childAe;
+            return pane;
         }
 
         private AutomationElement GetComboBox(ListItem selectedItem)
@@ -459,9 +459,9 @@ namespace MigemizeWindows
                 return null;
             }
 
-            var orderCondition = new PropertyCondition(AutomationElement.NameProperty, selectedItem.Name);
+            var nameCondition = new PropertyCondition(AutomationElement.NameProperty, selectedItem.Name);
             var typeCondition = new PropertyCondition(AutomationElement.ControlTypeProperty, ControlType.ComboBox);
-            var condition = new AndCondition(orderCondition, typeCondition);
+            var condition = new AndCondition(nameCondition, typeCondition);
 
             var target = currentElement.GetParent().GetParent();
             if (target == null || target == AutomationElement.RootElement)
@@ -540,7 +540,7 @@ namespace MigemizeWindows
         private void ExpandElement(ListItem item)
         {
             RunAutomationElement(item);
-            AutomationElement ae = AutomationElement.FromHandle(Target.MainWindowHandle);
+            AutomationElement mainWindow = AutomationElement.FromHandle(Target.MainWindowHandle);
             var targetElement = GetContextMenu();
             if (targetElement == null)
             {
@@ -594,7 +594,7 @@ namespace MigemizeWindows
                     fullDisplayName = element.GetAncestors(2).Replace("\r", "").Replace("\n", "");
                 }
 
-                this.AddList(ItemCategory.RibbonUIItem, shortName, fullDisplayName, shortcutKey, AutomationElement.RootElement, elementName, ae, element.Current.IsEnabled, System.Drawing.Rectangle.Empty, canExpand, false);
+                this.AddList(ItemCategory.RibbonUIItem, shortName, fullDisplayName, shortcutKey, AutomationElement.RootElement, elementName, mainWindow, element.Current.IsEnabled, System.Drawing.Rectangle.Empty, canExpand, false);
             }
 
             
@@ -646,16 +646,16 @@ namespace MigemizeWindows
                 return false;
             }
 
-            var orderCondition = new PropertyCondition(AutomationElement.NameProperty, selectedItem.Name);
+            var nameCondition = new PropertyCondition(AutomationElement.NameProperty, selectedItem.Name);
             Condition condition;
             if (selectedItem.CanExpand)
             {
                 var typeCondition = new PropertyCondition(AutomationElement.ControlTypeProperty, ControlType.ComboBox);
-                condition = new AndCondition(orderCondition, typeCondition);
+                condition = new AndCondition(nameCondition, typeCondition);
             }
             else
             {
-                condition = orderCondition;
+                condition = nameCondition;
             }
 
             var target = currentElement.FindFirst(TreeScope.Element | TreeScope.Descendants, condition);
@@ -795,9 +795,9 @@ namespace MigemizeWindows
                 return;
             }
 
-            var orderCondition = new PropertyCondition(AutomationElement.NameProperty, item.Name);
+            var nameCondition = new PropertyCondition(AutomationElement.NameProperty, item.Name);
 
-            var collection = currentElement.FindAll(TreeScope.Element | TreeScope.Descendants, orderCondition);
+            var collection = currentElement.FindAll(TreeScope.Element | TreeScope.Descendants, nameCondition);
 
             if (collection.Count == 1)
             {
@@ -878,7 +878,7 @@ namespace MigemizeWindows
 
         private void AddKeybinds(Keys key, KeyCommandProc proc)
         {
-            if (!_operation.ContainsKey(key)) _operation.Add(key, proc);
+            if (!_keyCommands.ContainsKey(key)) _keyCommands.Add(key, proc);
         }
 
         private delegate void KeyCommandProc();
@@ -1122,11 +1122,11 @@ namespace MigemizeWindows
             if (e.Shift || _shiftPressed){
                 key |= Keys.Shift;
             }
-            if(_operation.ContainsKey(key))
+            if(_keyCommands.ContainsKey(key))
             {
                 try
                 {
-                    _operation[key]();
+                    _keyCommands[key]();
                     e.SuppressKeyPress = true;
                 }catch(Exception)
                 {}
@@ -1162,11 +1162,11 @@ namespace MigemizeWindows
             if (_ctrlPressed){
                 keycode |= Keys.Control;
             }
-            if (_operation.ContainsKey(keycode))
+            if (_keyCommands.ContainsKey(keycode))
             {
                 try
                 {
-                    _operation[keycode]();
+                    _keyCommands[keycode]();
                 }catch
                 {}
             }
@@ -1243,11 +1243,11 @@ namespace MigemizeWindows
             return false;
         }
 
-        private void SetKeyState(Keys key, bool setbool)
+        private void SetKeyState(Keys key, bool isPressed)
         {
-            if (IsCtrlPressed(key)){this._ctrlPressed = setbool;}
-            if (IsShiftPressed(key)){this._shiftPressed = setbool;}
-            if (IsAltPressed(key)){this._altPressed = setbool;}
+            if (IsCtrlPressed(key)){this._ctrlPressed = isPressed;}
+            if (IsShiftPressed(key)){this._shiftPressed = isPressed;}
+            if (IsAltPressed(key)){this._altPressed = isPressed;}
         }
         #endregion
 		

@@ -130,12 +130,12 @@ namespace MigemizeWindows
                     }
 
                     var originalName = name;
-                    string category;
-                    string disp;
-                    bool exReplace;
-                    if (RibbonUIList.FormatName(parent, type, item, ref name, out category, out disp, out exReplace))
+                    string displayName;
+                    string shortcut;
+                    bool canExpand;
+                    if (RibbonUIList.FormatName(parent, type, item, ref name, out displayName, out shortcut, out canExpand))
                     {
-                        bool expadGroup = false;
+                        bool expandedGroup = false;
                         if (item.CanExpandElement(type))
                         {
                             item.TryDoDefaultAction();
@@ -143,13 +143,13 @@ namespace MigemizeWindows
                             GetMenu(item, parent == null ? originalName : parent + " | " + originalName, groups, ct);
                             groups.RemoveAt(groups.Count - 1);
                             item.TryDoDefaultAction();
-                            expadGroup = true;
+                            expandedGroup = true;
                         }
                         if (ct.IsCancellationRequested)
                         {
                             ct.ThrowIfCancellationRequested();
                         }
-                        _form.AddList(ItemCategory.MenuItemUIAutomation, category, category, disp, groups, originalName, item, item.Current.IsEnabled, System.Drawing.Rectangle.Empty, exReplace, expadGroup);
+                        _form.AddList(ItemCategory.MenuItemUIAutomation, displayName, displayName, shortcut, groups, originalName, item, item.Current.IsEnabled, System.Drawing.Rectangle.Empty, canExpand, expandedGroup);
                     }
 
                     ret = true;

@@ -63,11 +63,11 @@ namespace MigemizeWindows
                 (pattern as ExpandCollapsePattern).Expand();
             }
                 
-            var c1 = new PropertyCondition(AutomationElement.IsSelectionItemPatternAvailableProperty, true);
-            var c2 = new PropertyCondition(AutomationElement.ControlTypeProperty, ControlType.Custom);
-            var c3 = new PropertyCondition(AutomationElement.IsKeyboardFocusableProperty, true);
+            var selectableCondition = new PropertyCondition(AutomationElement.IsSelectionItemPatternAvailableProperty, true);
+            var customCondition = new PropertyCondition(AutomationElement.ControlTypeProperty, ControlType.Custom);
+            var focusableCondition = new PropertyCondition(AutomationElement.IsKeyboardFocusableProperty, true);
 
-            var condition = new AndCondition(new OrCondition(c1, c2), c3);
+            var condition = new AndCondition(new OrCondition(selectableCondition, customCondition), focusableCondition);
             _elementCollection = Target.Element.FindAll(TreeScope.Descendants, condition);
 
             if (_elementCollection.Count == 0)

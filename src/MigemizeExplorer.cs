@@ -156,15 +156,15 @@ namespace MigemizeWindows
 		/// </summary>
 		private void SetIMEOff()
 		{
-			var result = Win32.ImmGetDefaultIMEWnd(Target.MainWindowHandle);
-			if (Win32.SendMessage(result, Win32.WM_IME_CONTROL, new IntPtr(Win32.IMC_GETOPENSTATUS), IntPtr.Zero) == IntPtr.Zero)
+			var imeWindow = Win32.ImmGetDefaultIMEWnd(Target.MainWindowHandle);
+			if (Win32.SendMessage(imeWindow, Win32.WM_IME_CONTROL, new IntPtr(Win32.IMC_GETOPENSTATUS), IntPtr.Zero) == IntPtr.Zero)
 			{
 				_isImeOn = false;
 			}
 			else
 			{
 				_isImeOn = true;
-				Win32.SendMessage(result, Win32.WM_IME_CONTROL, new IntPtr(Win32.IMC_SETOPENSTATUS), IntPtr.Zero);
+				Win32.SendMessage(imeWindow, Win32.WM_IME_CONTROL, new IntPtr(Win32.IMC_SETOPENSTATUS), IntPtr.Zero);
 			}
 		}
 
@@ -187,8 +187,8 @@ namespace MigemizeWindows
 		/// </summary>
 		private void SetIMEOn()
 		{
-			var result = Win32.ImmGetDefaultIMEWnd(Target.MainWindowHandle);
-			Win32.SendMessage(result, Win32.WM_IME_CONTROL, new IntPtr(Win32.IMC_SETOPENSTATUS), new IntPtr(1));
+			var imeWindow = Win32.ImmGetDefaultIMEWnd(Target.MainWindowHandle);
+			Win32.SendMessage(imeWindow, Win32.WM_IME_CONTROL, new IntPtr(Win32.IMC_SETOPENSTATUS), new IntPtr(1));
 		}
 
 		/// <summary>

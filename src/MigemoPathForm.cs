@@ -61,7 +61,7 @@ namespace MigemizeWindows
         /// </summary>
         private void Analyze()
         {
-            var dll = false;
+            var nativesMissing = false;
             try
             {
                 new KaoriYa.Migemo.Natives.CppMigemo().Dispose();
@@ -70,10 +70,10 @@ namespace MigemizeWindows
             {
                 MigemoPathLabel.Text = "Natives.dll not found";
                 OKButton.Enabled = false;
-                dll = true;
+                nativesMissing = true;
             }
 
-            if (!dll)
+            if (!nativesMissing)
             {
                 if (KaoriYa.Migemo.Migemo.Initialize(MigemoPathTextBox.Text))
                 {

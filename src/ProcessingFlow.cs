@@ -191,8 +191,8 @@ namespace MigemizeWindows
             }
             else
             {
-                var modifier = key & Keys.KeyCode;
-                switch (modifier)
+                var keyCode = key & Keys.KeyCode;
+                switch (keyCode)
                 {
                     case Keys.LControlKey:
                     case Keys.ControlKey:
@@ -206,9 +206,9 @@ namespace MigemizeWindows
                         }
                 }
 
-                /// 半角キーでキー情報を取得できないことがあるため、スキャンコード(e.ScanCode)ではなく、仮想キーコードから取得する.
-                /// 仮想キーコードからcharを取得する.
-                var key2 = Convert.ToChar((int)Win32.MapVirtualKey((uint)e.KeyCode, Win32.MAPVK_VK_TO_CHAR));
+                // 半角キーでキー情報を取得できないことがあるため、スキャンコード(e.ScanCode)ではなく、仮想キーコードから取得する.
+                // 仮想キーコードからcharを取得する.
+                var keyChar = Convert.ToChar((int)Win32.MapVirtualKey((uint)e.KeyCode, Win32.MAPVK_VK_TO_CHAR));
 
                 ViewController.UpdateCheckText(e);
             }

@@ -4,8 +4,8 @@
  * group names. Prepare first records the tab items, then shows the form and starts a background
  * task. That task scans the current tab, selects every other tab in turn to scan its page, scans
  * the whole window, and then reselects the original tab. Nested panes and groups are queued in
- * _groups by PrepareElements and drained through GetGroupElement, while _gr holds the group
- * elements used to build labels. A shared CancellationTokenSource lets the form stop the scan.
+ * _groups by PrepareElements and drained through GetGroupElement, while _groupElements holds the
+ * group elements used to build labels. A shared CancellationTokenSource lets the form stop the scan.
  */
 using System;
 using System.Collections.Generic;
@@ -35,7 +35,7 @@ namespace MigemizeWindows
         /// tests each text element's bounding rectangle against them to choose a group name for its
         /// label.
         /// </summary>
-        private List<AutomationElement> _gr = new List<AutomationElement>();
+        private List<AutomationElement> _groupElements = new List<AutomationElement>();
 
         /// <summary>
         /// Work queue of child elements that are groups themselves, filled by PrepareElements; the
@@ -81,7 +81,7 @@ namespace MigemizeWindows
                 _form.Activate();
                 _form.InitFocus();
 
-                /// setup tab
+                // setup tab
                 var tabbar = _currentTab.GetParent();
                 // Pages are searched from the parent of the tab bar, so the scan covers the
                 // container that holds both the tab bar and the page content.
@@ -107,7 +107,7 @@ namespace MigemizeWindows
 
                     // Entries on the current page are prefixed with the selected tab's name.
                     string parents = _currentTab == null ? null : _currentTab.Current.Name;
-                    /// element element in group 
+                    // elements in groups
                     GetGroup(tabContent);
                     // Direct children are added first; groups they contain land in _groups and are
                     // drained by the loop that follows.
@@ -131,7 +131,7 @@ namespace MigemizeWindows
                         // Deactivation checking is turned off while other tabs are being selected,
                         // and turned back on only when the scan completes without an exception.
                         _form.EnableDeactiveCheck(false);
-                        /// element element in tab
+                        // elements in tabs
                         int tabCount = 0;
                         _tabs.ForEach(tab =>
                         {
@@ -140,7 +140,7 @@ namespace MigemizeWindows
                                 ct.ThrowIfCancellationRequested();
                             }
                             if (isTab)
-                            { /// pattern : tab
+                            { // pattern : tab
                                 // The current tab was already scanned above, so it only advances
                                 // the counter.
                                 if (tabCount == _currentTabIndex)
@@ -156,7 +156,7 @@ namespace MigemizeWindows
                                 tab.Value.TrySelectTab(tabCount);
                             }
                             else
-                            { /// pattern : item
+                            { // pattern : item
                                 tab.Key.TrySelectItem();
 
                             }
@@ -187,7 +187,7 @@ namespace MigemizeWindows
                             }
                         }
 
-                        /// go back to current tab 
+                        // go back to current tab
                         if (isTab)
                         {
                             // Restores the page the user started on, by index or by selecting the
@@ -195,7 +195,7 @@ namespace MigemizeWindows
                             tabbar.TrySelectTab(_currentTabIndex);
                         }
                         else
-                        { /// pattern : item
+                        { // pattern : item
                             _currentTab.TrySelectItem();
                         }
                         if (ct.IsCancellationRequested)
@@ -288,24 +288,24 @@ namespace MigemizeWindows
         }
 
         /// <summary>
-        /// Replaces _gr with the Pane and Group descendants that IsGroup accepts; Descendants scope
-        /// includes every nested level.
+        /// Replaces _groupElements with the Pane and Group descendants that IsGroup accepts;
+        /// Descendants scope includes every nested level.
         /// </summary>
         private void GetGroup(AutomationElement element)
         {
-            _gr.Clear();
-            var c = new PropertyCondition(AutomationElement.ControlTypeProperty, ControlType.Pane);
-            var c1 = new PropertyCondition(AutomationElement.ControlTypeProperty, ControlType.Group);
-            var c2 = new OrCondition(c, c1);
+            _groupElements.Clear();
+            var paneCondition = new PropertyCondition(AutomationElement.ControlTypeProperty, ControlType.Pane);
+            var groupCondition = new PropertyCondition(AutomationElement.ControlTypeProperty, ControlType.Group);
+            var condition = new OrCondition(paneCondition, groupCondition);
 
-            var collection = element.FindAll(TreeScope.Descendants, c2);
+            var collection = element.FindAll(TreeScope.Descendants, condition);
 
             foreach (AutomationElement child in collection)
             {
                 if (child.IsGroup() == false)
                     continue;
 
-                _gr.Add(child);
+                _groupElements.Add(child);
             }
         }
 
@@ -315,14 +315,14 @@ namespace MigemizeWindows
         /// </summary>
         private void GetTab(AutomationElement element)
         {
-            var cond = new PropertyCondition(AutomationElement.ControlTypeProperty, ControlType.TabItem);
+            var tabItemCondition = new PropertyCondition(AutomationElement.ControlTypeProperty, ControlType.TabItem);
 
-            var c = new PropertyCondition(AutomationElement.ControlTypeProperty, ControlType.Tab);
-            var tabElement = element.FindFirst(TreeScope.Descendants, c);
+            var tabCondition = new PropertyCondition(AutomationElement.ControlTypeProperty, ControlType.Tab);
+            var tabElement = element.FindFirst(TreeScope.Descendants, tabCondition);
             if (tabElement == null)
                 return;
 
-            var collection = tabElement.FindAll(TreeScope.Children, cond);
+            var collection = tabElement.FindAll(TreeScope.Children, tabItemCondition);
             var list = collection.Cast<AutomationElement>();
 
             var index = 0;
@@ -357,9 +357,9 @@ namespace MigemizeWindows
             if (element == null)
                 return false;
 
-            var c = new PropertyCondition(AutomationElement.IsContentElementProperty, true);
+            var contentCondition = new PropertyCondition(AutomationElement.IsContentElementProperty, true);
 
-            var collection = element.FindAll(TreeScope.Children, c);
+            var collection = element.FindAll(TreeScope.Children, contentCondition);
             var list = collection.Cast<AutomationElement>();
 
             bool isCanceled = false;
@@ -367,13 +367,13 @@ namespace MigemizeWindows
             {
                 if (isCanceled)
                     return;
-                var ct2 = child.Current.ControlType;
+                var controlType = child.Current.ControlType;
 
-                if (ct2.IsGroupElement())
+                if (controlType.IsGroupElement())
                 {
                     _groups.Enqueue(child);
                 }
-                else if (ct2.HasText())
+                else if (controlType.HasText())
                 {
                     var name = child.Current.Name;
 
@@ -383,10 +383,10 @@ namespace MigemizeWindows
                     var rect = child.Current.BoundingRectangle;
                     var localparents = parents;
 
-                    // The label takes the last group in _gr whose rectangle contains the element,
-                    // not a nested path; for example, parents "Tab1" and group "Options" give
-                    // "Tab1 | Options".
-                    _gr.ForEach((groupElement) =>
+                    // The label takes the last group in _groupElements whose rectangle contains the
+                    // element, not a nested path; for example, parents "Tab1" and group "Options"
+                    // give "Tab1 | Options".
+                    _groupElements.ForEach((groupElement) =>
                     {
                         if (groupElement.Current.BoundingRectangle.Contains(rect))
                         {
@@ -401,7 +401,7 @@ namespace MigemizeWindows
                     bool hasDoubleClick = false;
                     // ComboBox entries get a trailing marker and are flagged for double-click
                     // handling.
-                    if (ct2 == ControlType.ComboBox)
+                    if (controlType == ControlType.ComboBox)
                     {
                         text += "   >  ";
                         hasDoubleClick = true;

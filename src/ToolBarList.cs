@@ -25,11 +25,11 @@ namespace MigemizeWindows
         }
 
         private bool GetToolbarItems(AutomationElement element) {
-                        int retCounter = 0;
-            var menuBarCondition = new PropertyCondition(AutomationElement.ControlTypeProperty, ControlType.ToolBar);
+            int retCounter = 0;
+            var toolBarCondition = new PropertyCondition(AutomationElement.ControlTypeProperty, ControlType.ToolBar);
             var paneCondition = new PropertyCondition(AutomationElement.ControlTypeProperty, ControlType.Pane);
             var windowCondition = new PropertyCondition(AutomationElement.ControlTypeProperty, ControlType.Window);
-            var orCondition = new OrCondition(menuBarCondition, paneCondition, windowCondition);
+            var orCondition = new OrCondition(toolBarCondition, paneCondition, windowCondition);
             element.FindAll(TreeScope.Children, orCondition).Cast<AutomationElement>().ForEach(el =>
             {
                 if (_form.IsDisposed)
@@ -84,12 +84,12 @@ namespace MigemizeWindows
                     }
 
                     var originalName = name;
-                    string category;
-                    string disp;
-                    bool exReplace;
-                    if (RibbonUIList.FormatName("Toolbar", type, item, ref name, out category, out disp, out exReplace))
+                    string displayName;
+                    string shortcut;
+                    bool canExpand;
+                    if (RibbonUIList.FormatName("Toolbar", type, item, ref name, out displayName, out shortcut, out canExpand))
                     {
-                        _form.AddList(ItemCategory.ToolbarItem, category, category, disp, el, originalName, item, item.Current.IsEnabled, System.Drawing.Rectangle.Empty, exReplace, false);
+                        _form.AddList(ItemCategory.ToolbarItem, displayName, displayName, shortcut, el, originalName, item, item.Current.IsEnabled, System.Drawing.Rectangle.Empty, canExpand, false);
                     }
 
                     ret = true;
