@@ -84,13 +84,10 @@ namespace MigemizeWindows
             Rectangle updateRect;
             updateRect = new Rectangle(winRect.Location, winRect.Size);
             updateRect.Inflate(-offset, -offset);
-            Point bp, ap;
-            bp = new Point(destRect.X + destRect.Width / 2, destRect.Y + destRect.Height / 2);
-            ap = new Point(destRect.X + destRect.Width, destRect.Y + destRect.Height);
+            var destCenter = new Point(destRect.X + destRect.Width / 2, destRect.Y + destRect.Height / 2);
             var updateCenter = new Point(updateRect.X + updateRect.Width / 2, updateRect.Y + updateRect.Height / 2);
-            var updateBottom = new Point(updateRect.X + updateRect.Width, updateRect.Y + updateRect.Height);
-            intervalXD = (bp.X - updateCenter.X) / branchNum;
-            intervalYD = (bp.Y - updateCenter.Y) / branchNum;
+            intervalXD = (destCenter.X - updateCenter.X) / branchNum;
+            intervalYD = (destCenter.Y - updateCenter.Y) / branchNum;
 
             // 縮小表示
             for (int i = 0; i < branchNum; i++)
@@ -155,13 +152,10 @@ namespace MigemizeWindows
 
             // 更新領域
             Rectangle updateRect = new Rectangle(winRect.X + (winRect.Width - updateSize) / 2, winRect.Y + (winRect.Height - updateSize) / 2, updateSize, updateSize);
-            Point bp, ap;
-            bp = new Point(destRect.X + destRect.Width / 2, destRect.Y + destRect.Height / 2);
-            ap = new Point(destRect.X + destRect.Width, destRect.Y + destRect.Height);
+            var destCenter = new Point(destRect.X + destRect.Width / 2, destRect.Y + destRect.Height / 2);
             var updateCenter = new Point(updateRect.X + updateRect.Width / 2, updateRect.Y + updateRect.Height / 2);
-            var updateBottom = new Point(updateRect.X + updateRect.Width, updateRect.Y + updateRect.Height);
-            intervalX = (bp.X - updateCenter.X) / branchNum;
-            intervalY = (bp.Y - updateCenter.Y) / branchNum;
+            intervalX = (destCenter.X - updateCenter.X) / branchNum;
+            intervalY = (destCenter.Y - updateCenter.Y) / branchNum;
 
             // 回転表示
             for (int i = 0; i < branchNum; i++)

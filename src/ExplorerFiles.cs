@@ -10,8 +10,8 @@ using System.Runtime.InteropServices.ComTypes;
 
 using System.Collections;
 
-/// <summary>エクスプローラで表示しているファイルの情報を取得するクラス</summary>
 namespace MigemizeWindows {
+    /// <summary>エクスプローラで表示しているファイルの情報を取得するクラス</summary>
     class ExplorerFiles : IEnumerable<string>, IDisposable {
         List<string> _list = new List<string>();
         IFolderView _folderView;
@@ -69,7 +69,6 @@ namespace MigemizeWindows {
         ///  メインルーチンが呼ばれる別スレッドを駆動してから、アクセスする
         /// </remarks>
         public bool TryGetFolderInfo(){
-            var iid_IServiceProvider = typeof(IServiceProvider).GUID;
             Guid IID_IFolderView = typeof(IFolderView).GUID;
             Guid IID_IShellItemArray = typeof(IShellItemArray).GUID;
 

@@ -38,14 +38,13 @@ namespace MigemizeWindows
             this.Handle = handle;
             this.Modifiers = 0;
 
-            // Keys keeps its modifier flags in the high word, so masking with 0xFFFF0000 tests
-            // only that flag. For Ctrl+Shift+M, the control and shift MOD flags are set and Key
-            // becomes M.
-            if ((shortcutKey & (Keys)((int)Keys.Alt&0xFFFF0000)) != 0)
+            // Keys keeps its modifier flags in the high word, so each test reads only that flag.
+            // For Ctrl+Shift+M, the control and shift MOD flags are set and Key becomes M.
+            if ((shortcutKey & Keys.Alt) != 0)
                 this.Modifiers |= MOD.MOD_ALT;
-            if ((shortcutKey & (Keys)((int)Keys.Control&0xFFFF0000)) != 0)
+            if ((shortcutKey & Keys.Control) != 0)
                 this.Modifiers |= MOD.MOD_CONTROL;
-            if ((shortcutKey & (Keys)((int)Keys.Shift & 0xFFFF0000)) != 0)
+            if ((shortcutKey & Keys.Shift) != 0)
                 this.Modifiers |= MOD.MOD_SHIFT;
 
             this.Key = shortcutKey & Keys.KeyCode;
@@ -88,12 +87,12 @@ namespace MigemizeWindows
             // current Modifiers and Key.
             if (IsRegister) Unregister();
 
-            // The 0x4000 bit is masked out of both values. With a Modifiers value of 6 and Key M
+            // The MOD_NOREPEAT bit (0x4000) is masked out of both values. With a Modifiers value of 6 and Key M
             // (0x4D), the id is 6 * 0x100 + 0x4D = 0x64D. The lParam is 6 + 0x4D * 0x10000 =
             // 0x004D0006, which matches the WM_HOTKEY layout: modifiers in the low word and key in
             // the high word.
-            _hotKeyId = Convert.ToInt32((((int)Modifiers & ~0x4000) * 0x100) + (int)Key);
-            _lParam = new IntPtr(((int)Modifiers & ~0x4000) + ((int)Key * 0x10000));
+            _hotKeyId = (((int)Modifiers & ~(int)MOD.MOD_NOREPEAT) * 0x100) + (int)Key;
+            _lParam = new IntPtr(((int)Modifiers & ~(int)MOD.MOD_NOREPEAT) + ((int)Key * 0x10000));
 
             int result = RegisterHotKey(this.Handle, _hotKeyId, this.Modifiers, (uint)this.Key);
             // RegisterHotKey returns zero on failure, for example when another program already

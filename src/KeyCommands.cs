@@ -100,7 +100,7 @@ namespace MigemizeWindows
             if (input.Length > 0)
             {
                 input = input.Substring(0, input.Length - 1);
-				var internalInput = input.Clone() as string;
+				var internalInput = input;
 				ViewController.UpdateInputLabel(internalInput);
 				Task.Factory.StartNew(() =>
 				{

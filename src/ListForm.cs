@@ -140,8 +140,7 @@ namespace MigemizeWindows
 
                 using (Graphics formGraphics = Graphics.FromHwnd(this.filterListBox.Handle))
                 {
-                    SizeF stringSize = new SizeF();
-                    stringSize = formGraphics.MeasureString(maximalString, this.filterListBox.Font);
+                    SizeF stringSize = formGraphics.MeasureString(maximalString, this.filterListBox.Font);
                     formWidth = stringSize.Width + 24;
                 }
 
@@ -608,8 +607,7 @@ namespace MigemizeWindows
         {
             this.Close();
 
-            ItemCategory category = item.Category;
-            switch (category)
+            switch (item.Category)
             {
                 case ItemCategory.MenuItemWin32:
                     var id = (IntPtr)item.Id;
@@ -1105,7 +1103,7 @@ namespace MigemizeWindows
 
         private void filterTextBox_KeyUp(object sender, KeyEventArgs e)
         {
-            if (_altPressed | _ctrlPressed | _shiftPressed)
+            if (_altPressed || _ctrlPressed || _shiftPressed)
             {
                 SetKeyState(e.KeyCode, false);
             }
@@ -1140,7 +1138,7 @@ namespace MigemizeWindows
             {
                 e.Cancel = true;
                 _pressedKeys.Remove(e.KeyCode);
-                if (Char.IsControl(Convert.ToChar(Win32.MapVirtualKey(e.KeyCode, 2))))
+                if (Char.IsControl(Convert.ToChar(Win32.MapVirtualKey((uint)e.KeyCode, Win32.MAPVK_VK_TO_CHAR))))
                 {
                     if (!this.filterTextBox.IsDisposed)
                     {

@@ -31,7 +31,6 @@ namespace MigemizeWindows
             this.Name = name;
             this.InternalName = internalName;
             this.Id = tabId;
-            this.Category = category;
             this.Bounds = rect;
             this.Group = group;
             this.Root = root;
@@ -48,7 +47,6 @@ namespace MigemizeWindows
             this.Name = name;
             this.InternalName = internalName;
             this.ShortcutKey = shortcutKey;
-            this.Category = category;
             this.Group = group;
             this.Root = root;
             this.IsEnabled = isEnabled;

@@ -147,8 +147,7 @@ namespace MigemizeWindows
                     {
                         // The lParam holds the modifiers in its low word and the virtual key in its
                         // high word, the same layout HotKey.Register computes for its lParam property.
-                        var lParam = m.LParam;
-                        HotKeyCollection.Invoke(lParam);
+                        HotKeyCollection.Invoke(m.LParam);
                         break;
                     }
                 case Win32.WM_INPUTLANGCHANGEREQUEST:

@@ -170,7 +170,6 @@ namespace MigemizeWindows
 					_elementCollection[index].ScrollIntoView();
 					_command.Select(_elementCollection[index]);
 				});
-			return;
         }
 
         /// <summary>

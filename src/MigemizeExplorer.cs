@@ -188,7 +188,7 @@ namespace MigemizeWindows
 		private void SetIMEOn()
 		{
 			var imeWindow = Win32.ImmGetDefaultIMEWnd(Target.MainWindowHandle);
-			Win32.SendMessage(imeWindow, Win32.WM_IME_CONTROL, new IntPtr(Win32.IMC_SETOPENSTATUS), new IntPtr(1));
+			Win32.SendMessage(imeWindow, Win32.WM_IME_CONTROL, new IntPtr(Win32.IMC_SETOPENSTATUS), new IntPtr(Win32.TRUE));
 		}
 
 		/// <summary>

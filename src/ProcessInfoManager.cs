@@ -53,10 +53,9 @@ namespace MigemizeWindows
 
         private static string GetProcessPath()
         {
-            Process proc = null;
             int pid;
             Win32.GetWindowThreadProcessId(Target.MainWindowHandle, out pid);
-            using (proc = Process.GetProcessById(pid))
+            using (var proc = Process.GetProcessById(pid))
             {
                 // A pid of 0 is reported as an empty path, so callers skip storing and return an
                 // empty Size.

@@ -221,14 +221,13 @@ namespace MigemizeWindows
         /// </summary>
         public static void Execute()
         {
-            var ret = false;
             lock (_inputLock)
             {
                 _input += ViewController.GetText();
             }
 			_executing = _executing.ContinueWith(t =>
 				{
-					ret = _operation.Execute(_input);
+					var ret = _operation.Execute(_input);
 					lock (_inputLock)
 					{
 						if (!ret && _input.Length > 0)
@@ -237,7 +236,7 @@ namespace MigemizeWindows
 						}
 					}
 
-					if ((_input.Length > 1) | ret)
+					if ((_input.Length > 1) || ret)
 					{
 						ViewController.UpdateInputLabel(_input);
 					}

@@ -416,7 +416,7 @@ namespace MigemizeWindows
                 }
             });
 
-            return _groups.Count > 0 | ret;
+            return _groups.Count > 0 || ret;
         }
         /// <summary>
         /// Strips CR and LF, expands tabs to four spaces and joins the parts with " | ". A null or
