@@ -84,14 +84,14 @@ namespace MigemizeWindows
 
         private static Process GetPreviousProcess()
         {
-            Process application = Process.GetCurrentProcess();
-            Process[] toolConsumers = Process.GetProcessesByName(application.ProcessName);
-            foreach (Process toolConsumer in toolConsumers)
+            Process current = Process.GetCurrentProcess();
+            Process[] sameNamed = Process.GetProcessesByName(current.ProcessName);
+            foreach (Process other in sameNamed)
             {
-                if (toolConsumer.Id != application.Id &&
-                    string.Compare(toolConsumer.MainModule.FileName, application.MainModule.FileName, true) == 0)
+                if (other.Id != current.Id &&
+                    string.Compare(other.MainModule.FileName, current.MainModule.FileName, true) == 0)
                 {
-                    return toolConsumer;
+                    return other;
                 }
             }
             return null;
