@@ -87,10 +87,10 @@ namespace MigemizeWindows
             // current Modifiers and Key.
             if (IsRegister) Unregister();
 
-            // The MOD_NOREPEAT bit (0x4000) is masked out of both values. With a Modifiers value of 6 and Key M
-            // (0x4D), the id is 6 * 0x100 + 0x4D = 0x64D. The lParam is 6 + 0x4D * 0x10000 =
-            // 0x004D0006, which matches the WM_HOTKEY layout: modifiers in the low word and key in
-            // the high word.
+            // The MOD_NOREPEAT bit (0x4000) is masked out of both values. With a Modifiers value of
+            // 6 and Key M (0x4D), the id is 6 * 0x100 + 0x4D = 0x64D. The lParam is 6 + 0x4D *
+            // 0x10000 = 0x004D0006, which matches the WM_HOTKEY layout: modifiers in the low word
+            // and key in the high word.
             _hotKeyId = (((int)Modifiers & ~(int)MOD.MOD_NOREPEAT) * 0x100) + (int)Key;
             _lParam = new IntPtr(((int)Modifiers & ~(int)MOD.MOD_NOREPEAT) + ((int)Key * 0x10000));
 
